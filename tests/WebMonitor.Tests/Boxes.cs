@@ -7,11 +7,26 @@ using System.Windows.Forms;
 using Mono.Data.Sqlite;
 using WebMonitor.Method;
 using Xunit;
+using Xunit.Abstractions;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("WebMonitor.Tests.StartLast", "WebMonitor.Tests")]
 
 namespace WebMonitor.Tests
 {
+    /// <summary>
+    /// Runs the start's test last: under Mono the splash's error box, shown from a pool thread,
+    /// leaves its message loop's synchronization context on that thread, where later requests of
+    /// other tests would wait on a loop that no longer runs.
+    /// </summary>
+    public class StartLast : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
+        {
+            return testCollections.OrderBy(collection => collection.DisplayName.Contains(nameof(StartTests)));
+        }
+    }
+
     /// <summary>Test helpers: closing the message boxes that a job opens, and a fresh database.</summary>
     static class Boxes
     {
