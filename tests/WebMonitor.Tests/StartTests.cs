@@ -30,7 +30,10 @@ namespace WebMonitor.Tests
             Assert.Equal("sq-1", appdata.SQID);
             Assert.False(appdata.IsLodingState);
 
-            // the next start keeps the id
+            // the next start reads the saved settings, defaults included, and keeps the id
+            Settings next = new Settings();
+            Assert.Equal(new[] { guid, "webmonitor", "Provider=microsoft.jet.oledb.4.0;Data Source=DATA/configdada.mdb" },
+                new[] { next.guid, next.Tools, next.sqldatalinkstr + next.sqldatapath });
             Assert.Equal(new[] { "错误" }, Boxes.Closing(RunSplash));
             Assert.Equal(guid, File.ReadAllText(Path.Combine(dir, "guid.dat")));
         }
