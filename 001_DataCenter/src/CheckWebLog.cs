@@ -8,9 +8,10 @@ namespace DataCenter {
         /// yields false.
         /// </summary>
         public static bool AddLog(string lemail, string webname, string weburl, string state, int types, string L_DistinguishStr) {
+            OleDbConnection conn = null;
             try {
                 string cmdText;
-                OleDbConnection conn = new OleDbConnection(DataCenter.Conn.Connstr);
+                conn = new OleDbConnection(DataCenter.Conn.Connstr);
                 if (conn.State == ConnectionState.Closed) {
                     conn.Open();
                 }
@@ -45,6 +46,7 @@ namespace DataCenter {
                 }
                 return false;
             } catch {
+                if (conn != null) conn.Dispose();
                 return false;
             }
         }
@@ -55,10 +57,11 @@ namespace DataCenter {
         /// exception.
         /// </summary>
         public static bool IsWebErrSendEmail(string L_WebUR,int scanint) {
+            OleDbConnection conn = null;
             try {
                 string strcmd;
 
-                OleDbConnection conn = new OleDbConnection(DataCenter.Conn.Connstr);
+                conn = new OleDbConnection(DataCenter.Conn.Connstr);
                 if (conn.State == ConnectionState.Closed) {
                     conn.Open();
                 }
@@ -92,14 +95,16 @@ namespace DataCenter {
                 }
                 return true;
             } catch {
+                if (conn != null) conn.Dispose();
                 return false;
             }
         }
 
         public static DataTable GetLog(string orderby,int showtype) {
+            OleDbConnection conn = null;
             try {
                string strcmd; 
-                OleDbConnection conn = new OleDbConnection(DataCenter.Conn.Connstr);
+                conn = new OleDbConnection(DataCenter.Conn.Connstr);
                 if (conn.State == ConnectionState.Closed) {
                     conn.Open();
                 }
@@ -127,6 +132,7 @@ namespace DataCenter {
                 }
                 return dsI.Tables[0];
             } catch {
+                if (conn != null) conn.Dispose();
                 return null;
             }
         }
@@ -136,9 +142,10 @@ namespace DataCenter {
         /// Returns true if at least one row changed.
         /// </summary>
         public static bool EmailSendState(string web,string L_DistinguishStr,string emailstate) {
+            OleDbConnection conn = null;
             try {
                 string strcmd;
-                OleDbConnection conn = new OleDbConnection(DataCenter.Conn.Connstr);
+                conn = new OleDbConnection(DataCenter.Conn.Connstr);
                 if (conn.State == ConnectionState.Closed) {
                     conn.Open();
                 }
@@ -164,6 +171,7 @@ namespace DataCenter {
                 }
                 return false;
             } catch {
+                if (conn != null) conn.Dispose();
                 return false;
             }
         }

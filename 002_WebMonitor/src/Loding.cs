@@ -110,7 +110,7 @@ namespace WebMonitor
 
                         string upfileurl = Application.StartupPath + "\\UpdateTool.exe";
 
-                        string swpar = string.Format("-t'{2}' -y -c'{1}' -u'http://tool.toolvendor.example/download/{2}/{2}{1}.zip'", upedition, thisFileVersion.FileVersion, Settings.Default.Tools);
+                        string swpar = string.Format("-t'{2}' -y -c'{1}' -u'http://tool.toolvendor.example/download/{2}/{2}{0}.zip'", upedition, thisFileVersion.FileVersion, Settings.Default.Tools);
                         Process.Start(upfileurl, swpar);
                         lderror = true;
                     }

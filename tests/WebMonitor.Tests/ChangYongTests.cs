@@ -126,6 +126,11 @@ namespace WebMonitor.Tests
                 Assert.Equal(codes, WebErreoTxt.GetTxtStr(1));
                 Assert.Equal(states, WebErreoTxt.GetTxtStr(2));
                 Assert.Equal(texts, WebErreoTxt.GetTxtStr(3));
+
+                // a file that can't be read is not replaced by the states alone
+                File.Delete(file);
+                Assert.Throws<InvalidDataException>(() => WebErreoTxt.WreitTxtStr(states));
+                Assert.False(File.Exists(file));
             }
             finally
             {

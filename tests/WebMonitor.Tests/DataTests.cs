@@ -54,6 +54,11 @@ namespace WebMonitor.Tests
             Boxes.Sql("update WebUrl set wJkTime=@p0 where wValues=@p1", 10, "http://c.example");
             Assert.Equal(new[] { 5, 10 }, UserSettings.GetWebUrlwJkTime);
             Assert.Equal(new[] { true, true }, UserSettings.GetWebUrlwstat);
+
+            // a site added after the first read counts too
+            Boxes.Closing(() => Access.ADDWebUrl("丁", "http://d.example", 1, ""));
+            Assert.Equal(new[] { 5, 10, 5 }, UserSettings.GetWebUrlwJkTime);
+            Assert.Equal(new[] { true, true, true }, UserSettings.GetWebUrlwstat);
         }
 
         [Fact]

@@ -32,9 +32,10 @@ namespace WebMonitor.Method
     /// <returns></returns>
       public static System.Data.DataTable GetWebUrl()
       {
+          System.Data.OleDb.OleDbConnection oleDbConnection = null;
           try
           {
-              System.Data.OleDb.OleDbConnection oleDbConnection = new OleDbConnection(Connstr);
+              oleDbConnection = new OleDbConnection(Connstr);
               if (oleDbConnection.State != System.Data.ConnectionState.Open)
               {
                   oleDbConnection.Open();
@@ -55,6 +56,7 @@ namespace WebMonitor.Method
           }
           catch
           {
+              if (oleDbConnection != null) oleDbConnection.Dispose();
               return null;
 
           }
@@ -65,9 +67,10 @@ namespace WebMonitor.Method
       /// <returns></returns>
       public static System.Data.DataView GetWebUrlView(string orderby)
       {
+          System.Data.OleDb.OleDbConnection oleDbConnection = null;
           try
           {
-              System.Data.OleDb.OleDbConnection oleDbConnection = new OleDbConnection(Connstr);
+              oleDbConnection = new OleDbConnection(Connstr);
               if (oleDbConnection.State != System.Data.ConnectionState.Open)
               {
                   oleDbConnection.Open();
@@ -86,6 +89,7 @@ namespace WebMonitor.Method
           }
           catch
           {
+              if (oleDbConnection != null) oleDbConnection.Dispose();
               return null;
           }
       }
@@ -97,9 +101,10 @@ namespace WebMonitor.Method
       /// <param name="wstat">状态<正常1，不正常0></param>
       public static void ADDWebUrl(string wName,string wValues,int wstat,string wEmail)
           {
+            System.Data.OleDb.OleDbConnection oleDbConnection = null;
             try
               {
-                  System.Data.OleDb.OleDbConnection oleDbConnection = new OleDbConnection(Connstr);
+                  oleDbConnection = new OleDbConnection(Connstr);
                   if (oleDbConnection.State != System.Data.ConnectionState.Open)
                   {
                       oleDbConnection.Open();
@@ -117,10 +122,12 @@ namespace WebMonitor.Method
                   oleDbCommand.Parameters[2].Value = wstat;
                   oleDbCommand.Parameters[3].Value = wEmail;
                   oleDbCommand.ExecuteNonQuery();
+                  oleDbConnection.Close(); oleDbConnection.Dispose();
                   MessShow.Asterisk("添加网站成功！");
               }
               catch (Exception ex)
               {
+                  if (oleDbConnection != null) oleDbConnection.Dispose();
                   MessShow.Error(ex.Message);
               }
           }
@@ -134,9 +141,10 @@ namespace WebMonitor.Method
       public static int UPWebUrl(string wName, string wValues, int wID, int wstat, string wEmail)
           {
             
+              System.Data.OleDb.OleDbConnection oleDbConnection = null;
               try
               {
-                  System.Data.OleDb.OleDbConnection oleDbConnection = new OleDbConnection(Connstr);
+                  oleDbConnection = new OleDbConnection(Connstr);
                   if (oleDbConnection.State != System.Data.ConnectionState.Open)
                   {
                       oleDbConnection.Open();
@@ -157,10 +165,12 @@ namespace WebMonitor.Method
                   oleDbCommand.Parameters[3].Value = wEmail;
                   oleDbCommand.Parameters[4].Value = wID;
                   oleDbCommand.ExecuteNonQuery();
+                  oleDbConnection.Close(); oleDbConnection.Dispose();
                   return 1;
               }
               catch
               {
+                  if (oleDbConnection != null) oleDbConnection.Dispose();
                   MessageBox.Show("修改网站列表时出错!", "Error number:015", MessageBoxButtons.OK, MessageBoxIcon.Error);
                   return 0;
               }
@@ -173,9 +183,10 @@ namespace WebMonitor.Method
       public static int DeleteWebUrl(int id)
       {
 
+          System.Data.OleDb.OleDbConnection oleDbConnection = null;
           try
           {
-              System.Data.OleDb.OleDbConnection oleDbConnection = new OleDbConnection(Connstr);
+              oleDbConnection = new OleDbConnection(Connstr);
               if (oleDbConnection.State != System.Data.ConnectionState.Open)
               {
                   oleDbConnection.Open();
@@ -183,11 +194,13 @@ namespace WebMonitor.Method
               string strsql = @"delete from  WebUrl where wID=" + id;
               System.Data.OleDb.OleDbCommand oleDbCommand = new OleDbCommand(strsql, oleDbConnection);
               oleDbCommand.ExecuteNonQuery();
+              oleDbConnection.Close(); oleDbConnection.Dispose();
               MessageBox.Show("删除成功!", "温馨提示：", MessageBoxButtons.OK, MessageBoxIcon.Warning);
               return 1;
           }
           catch
           {
+              if (oleDbConnection != null) oleDbConnection.Dispose();
               MessageBox.Show("删除时出错!", "Error number:016", MessageBoxButtons.OK, MessageBoxIcon.Error);
               return 0;
           }
@@ -199,9 +212,10 @@ namespace WebMonitor.Method
       /// <returns></returns>
       public static bool CzLog()
       {
+          System.Data.OleDb.OleDbConnection oleDbConnection = null;
           try
           {
-              System.Data.OleDb.OleDbConnection oleDbConnection = new OleDbConnection(Connstr);
+              oleDbConnection = new OleDbConnection(Connstr);
               if (oleDbConnection.State != System.Data.ConnectionState.Open)
               {
                   oleDbConnection.Open();
@@ -217,6 +231,7 @@ namespace WebMonitor.Method
           }
           catch
           {
+              if (oleDbConnection != null) oleDbConnection.Dispose();
               return false;
           }
       }
@@ -225,9 +240,10 @@ namespace WebMonitor.Method
       /// </summary>
       public static void CzWebUrl(int MessShowOK = 1)
       {
+          System.Data.OleDb.OleDbConnection oleDbConnection = null;
           try
           {
-              System.Data.OleDb.OleDbConnection oleDbConnection = new OleDbConnection(Connstr);
+              oleDbConnection = new OleDbConnection(Connstr);
               if (oleDbConnection.State != System.Data.ConnectionState.Open)
               {
                   oleDbConnection.Open();
@@ -250,6 +266,7 @@ namespace WebMonitor.Method
           }
           catch
           {
+              if (oleDbConnection != null) oleDbConnection.Dispose();
               ChangYong.MessaShowA("重置网站列表出错：错误跟踪TABLE=WebUrl", "Erreo Number:038", 2);
           }
       }
@@ -261,10 +278,11 @@ namespace WebMonitor.Method
       /// <returns></returns>
       public static bool DelLog(string ID, int Type = 1)
       {
+          System.Data.OleDb.OleDbConnection oleDbConnection = null;
           try
           {
               string strsql;
-              System.Data.OleDb.OleDbConnection oleDbConnection = new OleDbConnection(Connstr);
+              oleDbConnection = new OleDbConnection(Connstr);
               if (oleDbConnection.State != System.Data.ConnectionState.Open)
               {
                   oleDbConnection.Open();
@@ -287,6 +305,7 @@ namespace WebMonitor.Method
           }
           catch
           {
+              if (oleDbConnection != null) oleDbConnection.Dispose();
               return false;
           }
       }
@@ -309,10 +328,11 @@ namespace WebMonitor.Method
       /// <returns>DataView对象</returns>
       public static System.Data.DataView GetSystems_LOG(DateTime datecx, int type=1)
       {
+          System.Data.OleDb.OleDbConnection oleDbConnection = null;
           try
           {
               string strsql="";
-              System.Data.OleDb.OleDbConnection oleDbConnection = new OleDbConnection(Connstr);
+              oleDbConnection = new OleDbConnection(Connstr);
               if (oleDbConnection.State != System.Data.ConnectionState.Open)
               {
                   oleDbConnection.Open();
@@ -341,6 +361,7 @@ namespace WebMonitor.Method
           }
           catch
           {
+              if (oleDbConnection != null) oleDbConnection.Dispose();
               return null;
 
           }
@@ -351,10 +372,11 @@ namespace WebMonitor.Method
       /// </summary>
       public static System.Data.DataView GetJianKong_LOG()
       {
+          System.Data.OleDb.OleDbConnection oleDbConnection = null;
           try
           {
               string strsql = "";
-              System.Data.OleDb.OleDbConnection oleDbConnection = new OleDbConnection(Connstr);
+              oleDbConnection = new OleDbConnection(Connstr);
               if (oleDbConnection.State != System.Data.ConnectionState.Open)
               {
                   oleDbConnection.Open();
@@ -374,6 +396,7 @@ namespace WebMonitor.Method
           }
           catch
           {
+              if (oleDbConnection != null) oleDbConnection.Dispose();
               return null;
 
           }
@@ -384,9 +407,10 @@ namespace WebMonitor.Method
       /// <returns></returns>
       public static bool DeleteJianKong_LOG()
       {
+          System.Data.OleDb.OleDbConnection oleDbConnection = null;
           try
           {
-              System.Data.OleDb.OleDbConnection oleDbConnection = new OleDbConnection(Connstr);
+              oleDbConnection = new OleDbConnection(Connstr);
               if (oleDbConnection.State != System.Data.ConnectionState.Open)
               {
                   oleDbConnection.Open();
@@ -397,11 +421,13 @@ namespace WebMonitor.Method
               System.Data.OleDb.OleDbCommand tableczoleDbCommand = new OleDbCommand(tableczSql, oleDbConnection);
               oleDbCommand.ExecuteNonQuery();
               tableczoleDbCommand.ExecuteNonQuery();
+              oleDbConnection.Close(); oleDbConnection.Dispose();
               MessageBox.Show("清除成功!", "温馨提示：", MessageBoxButtons.OK, MessageBoxIcon.Warning);
               return true;
           }
           catch
           {
+              if (oleDbConnection != null) oleDbConnection.Dispose();
               MessageBox.Show("清除时产生了一个错误!", "Erreo Number:047", MessageBoxButtons.OK, MessageBoxIcon.Error);
               return false;
           }
@@ -414,9 +440,10 @@ namespace WebMonitor.Method
       /// </summary>
       public static bool AddEmal_Tel(string ET_Email, string ET_Tel, string ET_Web)
       {
+          System.Data.OleDb.OleDbConnection oleDbConnection = null;
           try
           {
-              System.Data.OleDb.OleDbConnection oleDbConnection = new OleDbConnection(Connstr);
+              oleDbConnection = new OleDbConnection(Connstr);
               if (oleDbConnection.State != System.Data.ConnectionState.Open)
               {
                   oleDbConnection.Open();
@@ -437,6 +464,7 @@ namespace WebMonitor.Method
               return true;
           }
           catch {
+              if (oleDbConnection != null) oleDbConnection.Dispose();
               MessageBox.Show("添加数据时出错Code:<AddEmal_Tel>", "数据错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
               return false;
           }
@@ -448,9 +476,10 @@ namespace WebMonitor.Method
       /// </summary>
       public static bool DelEmal_Tel(string ET)
       {
+          System.Data.OleDb.OleDbConnection oleDbConnection = null;
           try
           {
-              System.Data.OleDb.OleDbConnection oleDbConnection = new OleDbConnection(Connstr);
+              oleDbConnection = new OleDbConnection(Connstr);
               if (oleDbConnection.State != System.Data.ConnectionState.Open)
               {
                   oleDbConnection.Open();
@@ -462,10 +491,12 @@ namespace WebMonitor.Method
               oleDbCommand.Parameters.Add("@ET_Email", System.Data.OleDb.OleDbType.VarChar).Value = (object)ET ?? "";
               oleDbCommand.Parameters.Add("@ET_Tel", System.Data.OleDb.OleDbType.VarChar).Value = (object)ET ?? "";
               oleDbCommand.ExecuteNonQuery();
+              oleDbConnection.Close(); oleDbConnection.Dispose();
               return true;
           }
           catch
           {
+              if (oleDbConnection != null) oleDbConnection.Dispose();
               MessageBox.Show("删除时出错Code:<DelEmal_Tel>", "数据错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
               return false;
           }
@@ -478,9 +509,10 @@ namespace WebMonitor.Method
       /// <returns></returns>
       public static bool DelEmal_TelA(string Web, bool type = true)
       {
+          System.Data.OleDb.OleDbConnection oleDbConnection = null;
           try
           {
-              System.Data.OleDb.OleDbConnection oleDbConnection = new OleDbConnection(Connstr);
+              oleDbConnection = new OleDbConnection(Connstr);
               if (oleDbConnection.State != System.Data.ConnectionState.Open)
               {
                   oleDbConnection.Open();
@@ -500,10 +532,12 @@ namespace WebMonitor.Method
                   oleDbCommand.Parameters.Add("@ET_Web", System.Data.OleDb.OleDbType.VarChar).Value = (object)Web ?? "";
               }
               oleDbCommand.ExecuteNonQuery();
+              oleDbConnection.Close(); oleDbConnection.Dispose();
               return true;
           }
           catch
           {
+              if (oleDbConnection != null) oleDbConnection.Dispose();
               MessageBox.Show("删除时出错Code:<DelEmal_Tel>", "数据错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
               return false;
           }
@@ -515,9 +549,10 @@ namespace WebMonitor.Method
       /// </summary>
       public static bool UpdateEmal_Tel(string newWeb, string olWeb)
       {
+          System.Data.OleDb.OleDbConnection oleDbConnection = null;
           try
           {
-              System.Data.OleDb.OleDbConnection oleDbConnection = new OleDbConnection(Connstr);
+              oleDbConnection = new OleDbConnection(Connstr);
               if (oleDbConnection.State != System.Data.ConnectionState.Open)
               {
                   oleDbConnection.Open();
@@ -527,10 +562,12 @@ namespace WebMonitor.Method
               oleDbCommand.Parameters.Add("@newWeb", System.Data.OleDb.OleDbType.VarChar).Value = (object)newWeb ?? "";
               oleDbCommand.Parameters.Add("@olWeb", System.Data.OleDb.OleDbType.VarChar).Value = (object)olWeb ?? "";
               oleDbCommand.ExecuteNonQuery();
+              oleDbConnection.Close(); oleDbConnection.Dispose();
               return true;
           }
           catch
           {
+              if (oleDbConnection != null) oleDbConnection.Dispose();
               MessShow.MSError("在修改Emal_Tel表时失败");
               return false;
           }
@@ -541,9 +578,10 @@ namespace WebMonitor.Method
       /// </summary>
       public static bool CZEmal_Tel()
       {
+          System.Data.OleDb.OleDbConnection oleDbConnection = null;
           try
           {
-              System.Data.OleDb.OleDbConnection oleDbConnection = new OleDbConnection(Connstr);
+              oleDbConnection = new OleDbConnection(Connstr);
               if (oleDbConnection.State != System.Data.ConnectionState.Open)
               {
                   oleDbConnection.Open();
@@ -551,10 +589,12 @@ namespace WebMonitor.Method
               string strsql = @"alter table [Emial_Tel] alter column ET_ID counter(1,1)";
               System.Data.OleDb.OleDbCommand oleDbCommand = new OleDbCommand(strsql, oleDbConnection);
               oleDbCommand.ExecuteNonQuery();
+              oleDbConnection.Close(); oleDbConnection.Dispose();
               return true;
           }
           catch
           {
+              if (oleDbConnection != null) oleDbConnection.Dispose();
               return false;
           }
       }

@@ -4,8 +4,8 @@ namespace WebMonitor.Method
 {
     class UserSettings
     {
-        static int[] wJkTime = new int[Access.GetWebUrl().Rows.Count];
-        static bool[] wstat = new bool[Access.GetWebUrl().Rows.Count];
+        static int[] wJkTime;
+        static bool[] wstat;
 
         public static int[] GetWebUrlwJkTime
         {
@@ -14,6 +14,7 @@ namespace WebMonitor.Method
                 try
                 {
                     var url = Access.GetWebUrl();
+                    wJkTime = new int[url.Rows.Count];
                     for (int i = 0; i < url.Rows.Count; i++)
                     {
                         wJkTime[i] = Convert.ToInt32( url.Rows[i]["wJkTime"].ToString());
@@ -34,6 +35,7 @@ namespace WebMonitor.Method
                 try
                 {
                     var url = Access.GetWebUrl();
+                    wstat = new bool[url.Rows.Count];
                     for (int i = 0; i < url.Rows.Count; i++)
                     {
                         if (url.Rows[i]["wstat"].ToString() == "1")

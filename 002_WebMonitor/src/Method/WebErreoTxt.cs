@@ -18,13 +18,15 @@ namespace WebMonitor.Method
             {
                 LoadStr = File.ReadAllLines(txtmaph, Encoding.Default);//将文件读取到数组中
                 string[] wbtxt = new string[LoadStr.Length];
+                int n = 0;
                 for (int i = 0; i < LoadStr.Length; i++)
                 {
-                    if (LoadStr[i] != "" || LoadStr[i] != null)
+                    if (LoadStr[i] != "" && LoadStr[i] != null)
                     {
-                        wbtxt[i] = LoadStr[i];
+                        wbtxt[n++] = LoadStr[i];
                     }
                 }
+                Array.Resize(ref wbtxt, n);
                 string[] returnStr = new string[wbtxt.Length];
                 if (type == 1)//获取代码
                 { 
@@ -63,6 +65,10 @@ namespace WebMonitor.Method
         public static void WreitTxtStr(string[] zhuangtai)
         {
             string LoadStr = "";//要做为写文件的数据
+            if (Array.IndexOf(WebErreoTxt.GetTxtStr(1), "") >= 0)//读取失败时不覆盖代码文件
+            {
+                throw new InvalidDataException(txtmaph);
+            }
             for (int i = 0; i < WebErreoTxt.GetTxtStr(1).Length; i++)
             {
                 LoadStr += WebErreoTxt.GetTxtStr(1)[i] + "=" + WebErreoTxt.GetTxtStr(3)[i] + "{" + zhuangtai[i] + "}\r\n";
