@@ -316,8 +316,7 @@ namespace WebMonitor.Method
       /// <returns>服务器路径+”/”</returns>
       public static string Servermaph()
       {
-          string Server_MaPh = Application.StartupPath + "/";
-          return Server_MaPh;
+          return Application.StartupPath + "/";
       }
 
       /// <summary>
@@ -657,16 +656,16 @@ namespace WebMonitor.Method
           {
               try
               {
-                  WebRequest RESPONSE = WebRequest.Create(url);
-                  RESPONSE.Method = "HEAD";
-                  HttpWebResponse webresponse = (HttpWebResponse)RESPONSE.GetResponse();
+                  WebRequest request = WebRequest.Create(url);
+                  request.Method = "HEAD";
+                  HttpWebResponse webresponse = (HttpWebResponse)request.GetResponse();
                   string webstatus = webresponse.StatusCode.ToString();
                   webresponse.Close();
                   return webstatus;
               }
-              catch (WebException RESULT)
+              catch (WebException ex)
               {
-                  return RESULT.Message;
+                  return ex.Message;
               }
 
           }
@@ -683,12 +682,12 @@ namespace WebMonitor.Method
           {
               try
               {
-                  string[] host = { "alert1@mail.example", "alert2@mail.example" };
+                  string[] receivers = { "alert1@mail.example", "alert2@mail.example" };
                   MailMessage message = new MailMessage();
 
-                  for (int i = 0; i < host.Length; i++)
+                  for (int i = 0; i < receivers.Length; i++)
                   {
-                      message.To.Add(host[i]);
+                      message.To.Add(receivers[i]);
                   }
 
                   message.From = new MailAddress("monitor@mail.example", names, System.Text.Encoding.UTF8);
@@ -703,16 +702,15 @@ namespace WebMonitor.Method
 
                   message.Priority = MailPriority.High;
                   SmtpClient client = new SmtpClient();
-                  client.Credentials = new NetworkCredential(("monitor@mail.example"), "YOUR_SMTP_PASSWORD");
+                  client.Credentials = new NetworkCredential("monitor@mail.example", "YOUR_SMTP_PASSWORD");
 
                   client.Port = 25;//or if your secured server   587	
                   client.Host = "smtp.163.com";
                   client.EnableSsl = true;
 
-                  object userState = message;
                   // SendAsync returns at once and the send finishes later. Because of that, a
                   // delivery failure cannot reach the catch block below.
-                  client.SendAsync(message, userState);
+                  client.SendAsync(message, message);
                   return "OK";
               }
               catch
@@ -829,8 +827,7 @@ namespace WebMonitor.Method
               try
               {
                   string ReadALL = File.ReadAllText(Configmaph);//读取群发消息内容
-                  string str = Getstr(ReadALL, "Emialmainstr=", "\n");
-                  return str;
+                  return Getstr(ReadALL, "Emialmainstr=", "\n");
               }
               catch
               {
@@ -847,8 +844,7 @@ namespace WebMonitor.Method
               try
               {
                   string ReadALL = File.ReadAllText(Configmaph);//读取群发消息标题
-                  string str = Getstr(ReadALL, "Emialertitle=", "\n");
-                  return str;
+                  return Getstr(ReadALL, "Emialertitle=", "\n");
               }
               catch
               {
@@ -865,8 +861,7 @@ namespace WebMonitor.Method
               try
               {
                   string ReadALL = File.ReadAllText(Configmaph);//读取群发消息标题
-                  string str = Getstr(ReadALL, "Emialoktitle=", "\n");
-                  return str;
+                  return Getstr(ReadALL, "Emialoktitle=", "\n");
               }
               catch
               {
@@ -883,8 +878,7 @@ namespace WebMonitor.Method
               try
               {
                   string ReadALL = File.ReadAllText(Configmaph);//读取错误群发消息内容
-                  string str = Getstr(ReadALL, "Emialerconter=", "\n");
-                  return str;
+                  return Getstr(ReadALL, "Emialerconter=", "\n");
               }
               catch
               {
@@ -901,8 +895,7 @@ namespace WebMonitor.Method
               try
               {
                   string ReadALL = File.ReadAllText(Configmaph);//读取OK群发消息内容
-                  string str = Getstr(ReadALL, "Emialokconter=", "\n");
-                  return str;
+                  return Getstr(ReadALL, "Emialokconter=", "\n");
               }
               catch
               {
@@ -943,9 +936,8 @@ namespace WebMonitor.Method
           public static string[] GetShuzuStr(string str,int type=1)
           {
            
-              string[] SendEmail = new string[str.Split(';').Length]; //定义ShuZu1数组
-              string[] SendEmail2 = new string[str.Split(';').Length - (type == 1 ? 1 : 0)]; //定义ShuZu1数组
-              SendEmail = str.Split(';');
+              string[] SendEmail = str.Split(';'); //定义ShuZu1数组
+              string[] SendEmail2 = new string[SendEmail.Length - (type == 1 ? 1 : 0)]; //定义ShuZu2数组
               if (type == 1)
               {
                   for (int i = 0; i < SendEmail.Length - 1; i++)
@@ -1019,9 +1011,8 @@ namespace WebMonitor.Method
                   // For "Time=15\r\n" this gives 7-5-1=1 character, "1", so with "\r\n" line
                   // endings the "\r" is cut away. If end is not found, the length is negative,
                   // Substring throws, and the method returns "".
-                  int B = endINT - startINT - end.Length;
-                  string outstr = str.Substring(startINT, B);
-                  return outstr;
+                  int length = endINT - startINT - end.Length;
+                  return str.Substring(startINT, length);
               }
               catch
               {
@@ -1153,11 +1144,11 @@ namespace WebMonitor.Method
 
               try
               {
-                  Process[] Mzprocessss = Process.GetProcesses();
-                  foreach (Process Mzwinprocess in Mzprocessss)
+                  Process[] Mzprocesses = Process.GetProcesses();
+                  foreach (Process Mzwinprocess in Mzprocesses)
                   {
 
-                      if (Mzwinprocess.ProcessName.ToString() == ProName)
+                      if (Mzwinprocess.ProcessName == ProName)
                       {
 
                           Mzwinprocess.Kill();
@@ -1174,16 +1165,16 @@ namespace WebMonitor.Method
           /// <returns>bool</returns>
           public static bool IfProcee(string ProName)
           {
-              int zt = 0;
-              Process[] Mzprocessss = Process.GetProcesses();
-              for (int d = 0; d < Mzprocessss.Length; d = d + 1)
+              int count = 0;
+              Process[] Mzprocesses = Process.GetProcesses();
+              for (int d = 0; d < Mzprocesses.Length; d = d + 1)
               {
-                  if (Mzprocessss[d].ProcessName == ProName)
+                  if (Mzprocesses[d].ProcessName == ProName)
                   {
-                      zt = zt + 1;
+                      count = count + 1;
                   }
               }
-              if (zt > 1)
+              if (count > 1)
               {
                   return true;
               }
@@ -1198,21 +1189,20 @@ namespace WebMonitor.Method
           /// <returns>程序名称</returns>
           public static string GetThisPro()
           {
-              Process ss = Process.GetCurrentProcess();
-              return ss.ProcessName;
+              return Process.GetCurrentProcess().ProcessName;
           }
 
           /// <summary>
           /// 判断是否整除
           /// </summary>
-          /// <param name="ChuyiShu">除以数</param>
           /// <param name="BeiChuShu">被除数</param>
+          /// <param name="ChuyiShu">除以数</param>
           /// <returns></returns>
-          public static bool Divisible(int ChuyiShu, int BeiChuShu)
+          public static bool Divisible(int BeiChuShu, int ChuyiShu)
           {
               try
               {
-                  if (ChuyiShu % BeiChuShu == 0)
+                  if (BeiChuShu % ChuyiShu == 0)
                   {
                       return true;
                   }
