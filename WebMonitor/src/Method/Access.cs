@@ -40,7 +40,7 @@ namespace WebMonitor.Method
               {
                   oleDbConnection.Open();
               }
-              string strsql = @"select  * from WebUrl where wstat=1"; ;
+              string strsql = @"select  * from WebUrl where wstat=1";
               System.Data.OleDb.OleDbDataAdapter oleDbDataAdapter = new OleDbDataAdapter(strsql,
                   oleDbConnection);
               System.Data.DataSet ds = new System.Data.DataSet();
@@ -80,12 +80,12 @@ namespace WebMonitor.Method
                   oleDbConnection);
               System.Data.DataSet ds = new System.Data.DataSet();
               oleDbDataAdapter.Fill(ds);
-              System.Data.DataView dataTable = ds.Tables[0].DefaultView;
+              System.Data.DataView dataView = ds.Tables[0].DefaultView;
               if (oleDbConnection.State != System.Data.ConnectionState.Closed)
               {
                   oleDbConnection.Close(); oleDbConnection.Dispose(); ds.Dispose(); oleDbDataAdapter.Dispose();
               }
-              return dataTable;
+              return dataView;
           }
           catch
           {
@@ -152,7 +152,7 @@ namespace WebMonitor.Method
                   // Values bind by position in the order of the Add calls below: name, value,
                   // state, e-mail, then ID. Reordering either the SQL or the Add calls would write
                   // values into the wrong columns.
-                  string strsql = @"update WebUrl set wName=@wName,wValues=@wValues,wstat=@wstat,wEmail=@wwEmail where wID=@wID";
+                  string strsql = @"update WebUrl set wName=@wName,wValues=@wValues,wstat=@wstat,wEmail=@wEmail where wID=@wID";
                   System.Data.OleDb.OleDbCommand oleDbCommand = new OleDbCommand(strsql, oleDbConnection);
                   oleDbCommand.Parameters.Add("@wName", System.Data.OleDb.OleDbType.VarChar);
                   oleDbCommand.Parameters.Add("@wValues", System.Data.OleDb.OleDbType.VarChar);
@@ -351,12 +351,12 @@ namespace WebMonitor.Method
               System.Data.DataSet ds = new System.Data.DataSet();
               oleDbDataAdapter.Fill(ds);
              
-              System.Data.DataView dataTable =ds.Tables[0].DefaultView;
+              System.Data.DataView dataView =ds.Tables[0].DefaultView;
               if (oleDbConnection.State != System.Data.ConnectionState.Closed)
               {
                   oleDbConnection.Close(); oleDbConnection.Dispose(); ds.Dispose(); oleDbDataAdapter.Dispose();
               }
-              return dataTable;
+              return dataView;
           }
           catch
           {
@@ -386,12 +386,12 @@ namespace WebMonitor.Method
               System.Data.DataSet ds = new System.Data.DataSet();
               oleDbDataAdapter.Fill(ds);
 
-              System.Data.DataView dataTable = ds.Tables[0].DefaultView;
+              System.Data.DataView dataView = ds.Tables[0].DefaultView;
               if (oleDbConnection.State != System.Data.ConnectionState.Closed)
               {
                   oleDbConnection.Close(); oleDbConnection.Dispose(); ds.Dispose(); oleDbDataAdapter.Dispose();
               }
-              return dataTable;
+              return dataView;
           }
           catch
           {
@@ -487,8 +487,8 @@ namespace WebMonitor.Method
               System.Data.OleDb.OleDbCommand oleDbCommand = new OleDbCommand(strsql, oleDbConnection);
               // Both placeholders receive the same value, bound by position in the order of the OR
               // clause.
-              oleDbCommand.Parameters.Add("@ET_Email", System.Data.OleDb.OleDbType.VarChar).Value = (object)ET ?? "";
-              oleDbCommand.Parameters.Add("@ET_Tel", System.Data.OleDb.OleDbType.VarChar).Value = (object)ET ?? "";
+              oleDbCommand.Parameters.Add("@ET_Email", System.Data.OleDb.OleDbType.VarChar).Value = ET ?? "";
+              oleDbCommand.Parameters.Add("@ET_Tel", System.Data.OleDb.OleDbType.VarChar).Value = ET ?? "";
               oleDbCommand.ExecuteNonQuery();
               oleDbConnection.Close(); oleDbConnection.Dispose();
               return true;
@@ -528,7 +528,7 @@ namespace WebMonitor.Method
               System.Data.OleDb.OleDbCommand oleDbCommand = new OleDbCommand(strsql, oleDbConnection);
               if (type)
               {
-                  oleDbCommand.Parameters.Add("@ET_Web", System.Data.OleDb.OleDbType.VarChar).Value = (object)Web ?? "";
+                  oleDbCommand.Parameters.Add("@ET_Web", System.Data.OleDb.OleDbType.VarChar).Value = Web ?? "";
               }
               oleDbCommand.ExecuteNonQuery();
               oleDbConnection.Close(); oleDbConnection.Dispose();
@@ -558,8 +558,8 @@ namespace WebMonitor.Method
               }
               string strsql = @"update Emial_Tel set ET_Web=@newWeb where ET_Web=@olWeb";
               System.Data.OleDb.OleDbCommand oleDbCommand = new OleDbCommand(strsql, oleDbConnection);
-              oleDbCommand.Parameters.Add("@newWeb", System.Data.OleDb.OleDbType.VarChar).Value = (object)newWeb ?? "";
-              oleDbCommand.Parameters.Add("@olWeb", System.Data.OleDb.OleDbType.VarChar).Value = (object)olWeb ?? "";
+              oleDbCommand.Parameters.Add("@newWeb", System.Data.OleDb.OleDbType.VarChar).Value = newWeb ?? "";
+              oleDbCommand.Parameters.Add("@olWeb", System.Data.OleDb.OleDbType.VarChar).Value = olWeb ?? "";
               oleDbCommand.ExecuteNonQuery();
               oleDbConnection.Close(); oleDbConnection.Dispose();
               return true;
