@@ -20,10 +20,10 @@ namespace DataCenter {
                 // OleDb binds parameters by position, not by name, so the names added here are
                 // ignored. The values set by index below follow the column order of the insert
                 // statement.
+                myWrite.Parameters.Add("@L_Email", OleDbType.VarChar);
                 myWrite.Parameters.Add("@L_WebName", OleDbType.VarChar);
                 myWrite.Parameters.Add("@L_WebURL", OleDbType.VarChar);
                 myWrite.Parameters.Add("@L_State", OleDbType.VarChar);
-                myWrite.Parameters.Add("@L_Email", OleDbType.VarChar);
                 // L_Type is the result type. GetShowtypeSql groups 0 apart from 1 and 2.
                 myWrite.Parameters.Add("@L_Type", OleDbType.BigInt);
                 myWrite.Parameters.Add("@L_DistinguishStr",OleDbType.VarChar);
@@ -56,7 +56,7 @@ namespace DataCenter {
         /// L_Type exists for this URL within the last scanint+1 minutes, and also false on any
         /// exception.
         /// </summary>
-        public static bool IsWebErrSendEmail(string L_WebUR,int scanint) {
+        public static bool IsWebErrSendEmail(string L_WebURL,int scanint) {
             OleDbConnection conn = null;
             try {
                 string strcmd;
@@ -67,9 +67,9 @@ namespace DataCenter {
                 }
                 // The row with the highest L_ID is excluded from the search below, so that a
                 // freshly inserted result does not count as its own earlier alert.
-                strcmd = string.Format("select max(L_ID) from CheckWebLog");
-                OleDbCommand myWrite = new OleDbCommand(strcmd, conn);
-                object L_ID = myWrite.ExecuteScalar();
+                strcmd = "select max(L_ID) from CheckWebLog";
+                OleDbCommand myReadMax = new OleDbCommand(strcmd, conn);
+                object L_ID = myReadMax.ExecuteScalar();
                 if(L_ID == null) return false;
 
                // The extra minute widens the window beyond one scan interval. With scanint = 5,
@@ -79,12 +79,12 @@ namespace DataCenter {
                myRead.Parameters.Add("@L_WebURL", OleDbType.VarChar);
                myRead.Parameters.Add("@L_ID", OleDbType.Integer);
 
-               myRead.Parameters[0].Value = L_WebUR;
+               myRead.Parameters[0].Value = L_WebURL;
                 myRead.Parameters[1].Value = L_ID;
 
                 object i = myRead.ExecuteScalar();
                 if (conn.State == ConnectionState.Open) {
-                    myWrite.Dispose();
+                    myReadMax.Dispose();
                     conn.Close();
                     conn.Dispose();             
                     myRead.Dispose();
