@@ -4,9 +4,6 @@ namespace WebMonitor.Method
 {
     class UserSettings
     {
-        static int[] wJkTime;
-        static bool[] wstat;
-
         public static int[] GetWebUrlwJkTime
         {
             get
@@ -14,7 +11,7 @@ namespace WebMonitor.Method
                 try
                 {
                     var url = Access.GetWebUrl();
-                    wJkTime = new int[url.Rows.Count];
+                    int[] wJkTime = new int[url.Rows.Count];
                     for (int i = 0; i < url.Rows.Count; i++)
                     {
                         wJkTime[i] = Convert.ToInt32( url.Rows[i]["wJkTime"].ToString());
@@ -35,7 +32,7 @@ namespace WebMonitor.Method
                 try
                 {
                     var url = Access.GetWebUrl();
-                    wstat = new bool[url.Rows.Count];
+                    bool[] wstat = new bool[url.Rows.Count];
                     for (int i = 0; i < url.Rows.Count; i++)
                     {
                         if (url.Rows[i]["wstat"].ToString() == "1")
